@@ -47,8 +47,8 @@ namespace XCFARemosaic
         }
 
         /// <summary>
-        /// Regions are created from the live triggers first, then the session restore replaces the
-        /// list, so saved values win over fresh entries.
+        /// The session is restored first, then each live trigger binds its restored region by ID or
+        /// gets a new one, so saved values win over fresh entries.
         /// </summary>
         public override void Init()
         {
@@ -56,6 +56,7 @@ namespace XCFARemosaic
             // Model is dereferenced before the null check further down, so a wrong model type
             // throws here.
             model.Init(); // this is XCFARemosaic view model
+            if (model!=null && model.Data != null) model.Data.RestoreSession(Service.ChromatixMain.Project, ModuleName);
             // need to init all region data in UI.
             Parameter ModuleParameter = base.ModuleParameter;
             if (ModuleParameter != null)
@@ -66,7 +67,6 @@ namespace XCFARemosaic
                     model.SetCurrentTriggerParameter(trigger);
                 }
             }
-            if (model!=null && model.Data != null) model.Data.RestoreSession(Service.ChromatixMain.Project, ModuleName);
             base.Init();
         }
 
