@@ -124,7 +124,7 @@ namespace ChromatixFramework.Service
 
     public class ChromatixMain
     {
-        public ISessionService Project { get; set; } = new SessionStore();
+        public ISessionService Project { get; } = new SessionStore();
     }
 
     /// <summary>
