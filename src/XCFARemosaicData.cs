@@ -82,8 +82,7 @@ namespace XCFARemosaic
         public void PrintDebugInfo()
         {
             StatusManager.Log("XCFARemosaic, PrintDebugInfo.");
-            String strOut = null;
-            strOut = String.Format("{0} = {1}, {2} = {3}",
+            String strOut = String.Format("{0} = {1}, {2} = {3}",
            "m_RegionIdx", m_RegionIdx,
            "m_ID", m_ID);
             StatusManager.Log(strOut);
@@ -356,9 +355,7 @@ namespace XCFARemosaic
         /// </summary>
         public void RestoreSession(IValueStore session, string moduleName)
         {
-            int currentIdx = -1;
-            int regionCount = 0;
-            regionCount = session.GetValue<int>(null, null, moduleName, "XCFARemosaicData", "RegionCount", regionCount);
+            int regionCount = session.GetValue<int>(null, null, moduleName, "XCFARemosaicData", "RegionCount", 0);
             m_RegionDataList.Clear();
             for (int i = 0; i < regionCount; i++)
             {
@@ -366,7 +363,7 @@ namespace XCFARemosaic
                 m_RegionDataList.Add(regionData);
                 regionData.RestoreSession(session, moduleName, i.ToString());
             }
-            currentIdx = session.GetValue<int>(null, null, moduleName, "XCFARemosaicData", "CurrentIdx", currentIdx);
+            int currentIdx = session.GetValue<int>(null, null, moduleName, "XCFARemosaicData", "CurrentIdx", -1);
             // An out-of-range or missing CurrentIdx keeps the previous current region, which may
             // no longer be in the list.
             if (currentIdx >= 0 && currentIdx < regionCount)

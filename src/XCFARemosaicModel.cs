@@ -133,8 +133,7 @@ namespace XCFARemosaic
             // Walks backwards so RemoveAt does not shift entries still to be checked.
             for (int i = RegionDataList.Count - 1; i >= 0; i--)
             {
-                bool bExist = false;
-                bExist = Array.Exists(triggerParameters, element => element.ID == RegionDataList[i].ID);
+                bool bExist = Array.Exists(triggerParameters, element => element.ID == RegionDataList[i].ID);
                 if (bExist == false)
                 {
                     RegionDataList.RemoveAt(i);
